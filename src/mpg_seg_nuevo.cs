@@ -1059,4 +1059,44 @@ namespace GeneXus.Programs
       private GXWebForm Form ;
    }
 
+   public class mpg_seg_nuevo__default : IDataStoreHelper
+   {
+      public Cursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+          new ForEachCursor(def[0])
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmH000W2;
+            prmH000W2 = new Object[] {
+            new ParDef("@AV27UseCod",GXType.NVarChar,40,0)
+            };
+            def= new CursorDef[] {
+                new CursorDef("H000W2", "SELECT ConfSist, UseCod FROM ConfiguracionCalendario WHERE UseCod = @AV27UseCod ORDER BY UseCod LIMIT 1",prmH000W2)
+            };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                  ((String[]) buf[0])[0] = rslt.getVarchar(1) ;
+                  ((String[]) buf[1])[0] = rslt.getVarchar(2) ;
+                  return;
+         }
+      }
+
+   }
+
 }
