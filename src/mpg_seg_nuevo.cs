@@ -554,7 +554,7 @@ namespace GeneXus.Programs
          AssignCaption( lblBtnconfiguracion_Internalname, lblBtnconfiguracion_Caption);
          if ( StringUtil.StrCmp(AV19RECU_ID, "AC000000000") == 0 )
          {
-            lblBtnconfiguracion_Caption = "<div class=\"Btn_Configuracion\" ><i class=\"fa fa-gears\"></i><div>";
+            lblBtnconfiguracion_Caption = "<div class=\"Btn_Configuracion\" ><i class=\"fa fa-gears\"></i></div>";
             AssignCaption( lblBtnconfiguracion_Internalname, lblBtnconfiguracion_Caption);
          }
       }

@@ -120,7 +120,7 @@ public class BackendTests
     public void ModuleRules()
     {
         String academico = Page(Session("U001", "Juan Pérez", "AC000000000", "Académico"));
-        Assert.Contains("<div class=\"Btn_Configuracion\" ><i class=\"fa fa-gears\"></i>", academico);
+        Assert.Contains("<div class=\"Btn_Configuracion\" ><i class=\"fa fa-gears\"></i></div></span>", academico);
         Assert.Contains("onclick=\"var f=document.forms[0];f._EventName.value='EREALIZAR CONFIGURACION_MPAGE.';f.submit();\"", academico);
         String personal = Page(Session("U001", "Juan Pérez", "RH000000000", "Personal"));
         Assert.Contains("MODULO: PERSONAL", personal);
