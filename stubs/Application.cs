@@ -61,7 +61,6 @@ namespace GeneXus.Application
 
         public readonly StringBuilder Output = new StringBuilder();
         public readonly Dictionary<String, String> CookiesSet = new Dictionary<String, String>();
-        public bool Wrapped { get; private set; }
         public short Gx_err { get; set; }
         public LocalUtil localUtil { get; } = new LocalUtil();
         public HttpAjaxContext httpAjaxContext { get; } = new HttpAjaxContext();
@@ -112,7 +111,7 @@ namespace GeneXus.Application
         public String GetImagePath(String id, String kbPrefix, String theme) => "Resources/" + id;
         public String GetTheme() => "Carmine";
         public void DoAjaxRefresh() { } // the ajax path is not rebuilt: events arrive as whole-page posts
-        public void SetWrapped(bool wrapped) => Wrapped = wrapped;
+        public void SetWrapped(bool wrapped) { } // the page is always written to Output, wrapped or not
         public IGxSession GetSession() => session;
 
         public void CloseConnections()
