@@ -7,8 +7,6 @@ using GeneXus.Application;
 using GeneXus.Encryption;
 using GeneXus.Http.Client;
 using GeneXus.WebControls;
-using System.Xml.Serialization;
-using GeneXus.Programs;
 namespace GeneXus.Programs
 {
    public class mpg_seg_nuevo : GXMasterPage
