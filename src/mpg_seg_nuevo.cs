@@ -108,7 +108,7 @@ namespace GeneXus.Programs
          GxWebStd.gx_hidden_field( context, "gxhash_CONFSIST_MPAGE", GetSecureSignedToken( "gxmpage_", StringUtil.RTrim( context.localUtil.Format( A42ConfSist, "")), context));
          GxWebStd.gx_hidden_field( context, "vRECU_ID_MPAGE", AV19RECU_ID);
          GxWebStd.gx_hidden_field( context, "SCAMESSAGE1_MPAGE_Messagetype", StringUtil.RTrim( Scamessage1_Messagetype));
-         GxWebStd.gx_hidden_field( context, "SCAMESSAGE1_MPAGE_Delayuntilclose", StringUtil.LTrim( StringUtil.NToC( (decimal)(Scamessage1_Delayuntilclose), 9, 0, ".", "")));
+         GxWebStd.gx_hidden_field( context, "SCAMESSAGE1_MPAGE_Delayuntilclose", StringUtil.LTrim( StringUtil.NToC( Scamessage1_Delayuntilclose, 9, 0, ".", "")));
       }
 
       protected void RenderHtmlCloseForm0W2( )
@@ -725,8 +725,8 @@ namespace GeneXus.Programs
          if ( StringUtil.Len( WebComp_Wc_Component) != 0 )
          {
             WebComp_Wc.setjustcreated();
-            WebComp_Wc.componentprepare(new Object[] {(String)"MPW0010",(String)"",(String)AV27UseCod,(String)"ACT",(String)AV26TrnMode});
-            WebComp_Wc.componentbind(new Object[] {(String)"",(String)"",(String)""});
+            WebComp_Wc.componentprepare(new Object[] {"MPW0010","",AV27UseCod,"ACT",AV26TrnMode});
+            WebComp_Wc.componentbind(new Object[] {"","",""});
          }
          if ( isFullAjaxMode( ) )
          {
@@ -833,7 +833,7 @@ namespace GeneXus.Programs
          while ( idxLst <= currentForm.Jscriptsrc.Count )
          {
             context.AddJavascriptSource(StringUtil.RTrim( currentForm.Jscriptsrc.Item(idxLst)), "?202081212363676", true, true);
-            idxLst = (int)(idxLst+1);
+            idxLst = idxLst+1;
          }
          if ( ! outputEnabled )
          {
