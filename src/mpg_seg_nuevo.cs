@@ -505,7 +505,6 @@ namespace GeneXus.Programs
          currentForm.Metaequiv.addItem("X-UA-Compatible", "IE=10", 0) ;
          lblTxt_scriptmodal_Caption = "";
          AssignCaption( lblTxt_scriptmodal_Internalname, lblTxt_scriptmodal_Caption);
-         AV18NOMBRE_USUARIO = "";
          AV18NOMBRE_USUARIO = AV33WEBSESSION.Get("SES_NOMBRE_USUARIO");
          if ( ( StringUtil.StrCmp(AV18NOMBRE_USUARIO, "") == 0 ) || String.IsNullOrEmpty(StringUtil.RTrim( AV18NOMBRE_USUARIO)) )
          {
@@ -613,7 +612,6 @@ namespace GeneXus.Programs
          lblTexthtml_Caption = "";
          AssignCaption( lblTexthtml_Internalname, lblTexthtml_Caption);
          AddTexthtml( "<div class=\"wrapper\">");
-         GXt_char1 = "";
          new prc_seg_getheader(context ).execute( out  GXt_char1) ;
          AddTexthtml( GXt_char1);
          AddTexthtml( "  \t<!-- Left side column. contains the logo and sidebar -->");
@@ -742,17 +740,12 @@ namespace GeneXus.Programs
 
       protected void S112( )
       {
-         GXt_char1 = "";
          new prc_seg_desencripta_fija(context ).execute(  context.GetCookie( "ID_CERRAR_SESION"), out  GXt_char1) ;
          AV17NoCerrarSesion = (short)(NumberUtil.Val( GXt_char1, "."));
          if ( AV17NoCerrarSesion == 1 )
          {
-            GXt_char1 = AV30USUA_USUARIO;
-            new prc_seg_desencripta_fija(context ).execute(  context.GetCookie( "ID_USER"), out  GXt_char1) ;
-            AV30USUA_USUARIO = GXt_char1;
-            GXt_char1 = AV28USUA_CLAVE;
-            new prc_seg_desencripta_fija(context ).execute(  context.GetCookie( "ID_CLAVE"), out  GXt_char1) ;
-            AV28USUA_CLAVE = GXt_char1;
+            new prc_seg_desencripta_fija(context ).execute(  context.GetCookie( "ID_USER"), out  AV30USUA_USUARIO) ;
+            new prc_seg_desencripta_fija(context ).execute(  context.GetCookie( "ID_CLAVE"), out  AV28USUA_CLAVE) ;
             new prc_act_login(context ).execute( ref  AV30USUA_USUARIO, ref  AV28USUA_CLAVE, ref  AV17NoCerrarSesion, out  AV5CodError, out  AV16MsgError) ;
             if ( AV5CodError != 0 )
             {
